@@ -134,6 +134,7 @@ public class FileSaveData
 	/// <param name="levelIdx">Level index.</param>
 	public void SaveGameDataOneLevel(int levelIdx)
 	{
+		SaveAllGameData();
 	}
 
 	public void SaveAllGameData()
