@@ -256,6 +256,11 @@ public class FileSaveData
 
 				for (int n = 0; n < nMaxIdx0; n++)
 				{
+					if (n >= _arrLevelPlayData.Length)
+					{
+						reader.ReadBytes(sizeof(int) * 6 + sizeof(double));
+						continue;
+					}
 					_arrLevelPlayData[n]._nStageState.SetValue(reader.ReadInt32());
 					_arrLevelPlayData[n]._nUseArrowCount.SetValue(reader.ReadInt32());
 					_arrLevelPlayData[n]._fClearTime.SetValue((float)reader.ReadDouble());
@@ -268,6 +273,11 @@ public class FileSaveData
 
 				for (int n = 0; n < nMaxIdx1; n++)
 				{
+					if (n >= _arrDefencePlayData.Length)
+					{
+						reader.ReadBytes(sizeof(int) * 2);
+						continue;
+					}
 					_arrDefencePlayData[n]._nStageState.SetValue(reader.ReadInt32());
 					_arrDefencePlayData[n]._nScore.SetValue(reader.ReadInt32());
 				}
@@ -425,9 +435,9 @@ public class FileSaveData
 		SaveOptionData();
 	}
 
-	private static string _sGameDataFileName = Application.temporaryCachePath + "/GD.dat";
-	private static string _sOptionDataFileName = Application.temporaryCachePath + "/OD.dat";
-	private static string _sPCDataFileName = Application.temporaryCachePath + "/PD.dat";
+	private static string _sGameDataFileName = Application.persistentDataPath + "/GD.dat";
+	private static string _sOptionDataFileName = Application.persistentDataPath + "/OD.dat";
+	private static string _sPCDataFileName = Application.persistentDataPath + "/PD.dat";
 
 	/// <summary>
 	/// Saves the option data.
@@ -646,11 +656,12 @@ public class FileSaveData
 
 				_pcData._selectedSkinIdx.SetValue(reader.ReadInt32());
 				int openedSkinCount = reader.ReadInt32();
-				_pcData._openSkinList.Clear();
+				List<SInt> openSkinList = new List<SInt>();
 				for (int n = 0; n < openedSkinCount; n++) {
 					SInt m = new SInt((reader.ReadInt32() - n) / 48 / (n + 1));
-					_pcData._openSkinList.Add(m);
+					openSkinList.Add(m);
 				}
+				_pcData._openSkinList = openSkinList;
 
 				for (int n = 0; n < _skillSelectInfo.Length; n++) {
 					int t = reader.ReadInt32();

@@ -1,3 +1,5 @@
+using System.IO;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -25,6 +27,8 @@ public class SaveDataTests
 		save._arrTargetRangePlayData[1]._nStageState.SetValue((int)FileSaveData.StageState.Clear);
 		save.SetLasteClearLevel(0);
 		save.SaveGameDataOneLevel(1);
+		Directory.Delete(Application.temporaryCachePath, true); // the system clears the app's cache
+
 
 		FileSaveData loaded = new FileSaveData(5, 2, 2);
 		loaded.LoadAllData();

@@ -18,6 +18,17 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>A folder of this program's under the user's data folder, kept between runs, made if missing.</summary>
+		public static string persistentDataPath
+		{
+			get
+			{
+				string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity3d", AppDomain.CurrentDomain.FriendlyName);
+				Directory.CreateDirectory(path);
+				return path;
+			}
+		}
+
 		public static string loadedLevelName = "";
 
 		public static void LoadLevel(string name)
