@@ -29,7 +29,6 @@ public class SaveDataTests
 		save.SaveGameDataOneLevel(1);
 		Directory.Delete(Application.temporaryCachePath, true); // the system clears the app's cache
 
-
 		FileSaveData loaded = new FileSaveData(5, 2, 2);
 		loaded.LoadAllData();
 		Assert.False(loaded.GetIsFirstRun());
