@@ -104,7 +104,7 @@ public class ArrowCtrl : MonoBehaviour
 		if (!_isHold && !_nowPause && _curveDirection != 0) {
 			_flyTime += InGameMgr.instance.GetInGameDeltaTime (false);
 			Vector3 forwardPoint = _fowardVector *_speed / 0.5f * _flyTime;
-			Vector3 curvePoint = _curveVector * (float)_curveDirection *_curveSpeed / 0.5f * 0.5f * _flyTime * _flyTime;
+			Vector3 curvePoint = _curveVector * _curveDirection *_curveSpeed / 0.5f * 0.5f * _flyTime * _flyTime;
 
 			Vector3 calcPosition = _startPoint + forwardPoint + curvePoint;
 			transform.position = calcPosition;
