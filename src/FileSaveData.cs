@@ -146,10 +146,10 @@ public class FileSaveData
 		{
 			fileStream = new FileStream(_sGameDataFileName, FileMode.Create);
 
-			DESCryptoServiceProvider decryptor = new DESCryptoServiceProvider();
-			decryptor.Key = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
-			decryptor.IV = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
-			cs = new CryptoStream(fileStream, decryptor.CreateEncryptor(), CryptoStreamMode.Write);
+			DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+			des.Key = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+			des.IV = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+			cs = new CryptoStream(fileStream, des.CreateEncryptor(), CryptoStreamMode.Write);
 
 			writer = new BinaryWriter(cs);
 		}
@@ -222,10 +222,10 @@ public class FileSaveData
 				fileStream = new FileStream(_sGameDataFileName, FileMode.Open);
 
 				//파일 읽을 때...
-				DESCryptoServiceProvider decryptor = new DESCryptoServiceProvider();
-				decryptor.Key = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
-				decryptor.IV = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
-				cs = new CryptoStream(fileStream, decryptor.CreateDecryptor(), CryptoStreamMode.Read);
+				DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+				des.Key = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+				des.IV = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+				cs = new CryptoStream(fileStream, des.CreateDecryptor(), CryptoStreamMode.Read);
 
 				reader = new BinaryReader(cs);
 			}
@@ -250,11 +250,11 @@ public class FileSaveData
 
 				_levelPlayDataHead._nLastClearLevel.SetValue(reader.ReadInt32());
 
-				int nMaxIdx0 = reader.ReadInt32();
-				int nMaxIdx1 = reader.ReadInt32();
-				int nMaxIdx2 = reader.ReadInt32();
+				int nSavedLevelCount = reader.ReadInt32();
+				int nSavedDefenceLevelCount = reader.ReadInt32();
+				int nSavedTargetRangeLevelCount = reader.ReadInt32();
 
-				for (int n = 0; n < nMaxIdx0; n++)
+				for (int n = 0; n < nSavedLevelCount; n++)
 				{
 					if (n >= _arrLevelPlayData.Length)
 					{
@@ -271,7 +271,7 @@ public class FileSaveData
 					_arrLevelPlayData[n]._nFailCancelCountSum.SetValue(reader.ReadInt32());
 				}
 
-				for (int n = 0; n < nMaxIdx1; n++)
+				for (int n = 0; n < nSavedDefenceLevelCount; n++)
 				{
 					if (n >= _arrDefencePlayData.Length)
 					{
@@ -282,7 +282,7 @@ public class FileSaveData
 					_arrDefencePlayData[n]._nScore.SetValue(reader.ReadInt32());
 				}
 
-				for (int n = 0; n < nMaxIdx2; n++)
+				for (int n = 0; n < nSavedTargetRangeLevelCount; n++)
 				{
 					_arrTargetRangePlayData[n]._nStageState.SetValue(reader.ReadInt32());
 					_arrTargetRangePlayData[n]._nScore.SetValue(reader.ReadInt32());
@@ -565,10 +565,10 @@ public class FileSaveData
 		{
 			fileStream = new FileStream(_sPCDataFileName, FileMode.Create);
 
-			DESCryptoServiceProvider decryptor = new DESCryptoServiceProvider();
-			decryptor.Key = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
-			decryptor.IV = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
-			cs = new CryptoStream(fileStream, decryptor.CreateEncryptor(), CryptoStreamMode.Write);
+			DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+			des.Key = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+			des.IV = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+			cs = new CryptoStream(fileStream, des.CreateEncryptor(), CryptoStreamMode.Write);
 
 			writer = new BinaryWriter(cs);
 		}
@@ -625,10 +625,10 @@ public class FileSaveData
 				fileStream = new FileStream(_sPCDataFileName, FileMode.Open);
 
 				//파일 읽을 때...
-				DESCryptoServiceProvider decryptor = new DESCryptoServiceProvider();
-				decryptor.Key = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
-				decryptor.IV = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
-				cs = new CryptoStream(fileStream, decryptor.CreateDecryptor(), CryptoStreamMode.Read);
+				DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+				des.Key = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+				des.IV = Encoding.ASCII.GetBytes(m_sFileDataEncryptionKey);
+				cs = new CryptoStream(fileStream, des.CreateDecryptor(), CryptoStreamMode.Read);
 
 				reader = new BinaryReader(cs);
 			}
@@ -658,14 +658,13 @@ public class FileSaveData
 				int openedSkinCount = reader.ReadInt32();
 				List<SInt> openSkinList = new List<SInt>();
 				for (int n = 0; n < openedSkinCount; n++) {
-					SInt m = new SInt((reader.ReadInt32() - n) / 48 / (n + 1));
-					openSkinList.Add(m);
+					openSkinList.Add(new SInt((reader.ReadInt32() - n) / 48 / (n + 1)));
 				}
 				_pcData._openSkinList = openSkinList;
 
 				for (int n = 0; n < _skillSelectInfo.Length; n++) {
-					int t = reader.ReadInt32();
-					for (int j = 0; j < t; j++) {
+					int nSkillCount = reader.ReadInt32();
+					for (int j = 0; j < nSkillCount; j++) {
 						_skillSelectInfo[n].Add(reader.ReadInt32());
 					}
 				}
